@@ -1,0 +1,4 @@
+using System.Reflection;
+using Notifier;
+
+[assembly: AssemblyVersion(ApplicationVersion.Version)]
